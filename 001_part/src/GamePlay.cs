@@ -477,9 +477,8 @@ public class GamePlay : MonoBehaviour
                             GameObject wp = Instantiate(QuestManager.ins.WinParticles, other.transform.position, Quaternion.identity);
                             Destroy(wp, 1.5f);
                         }
-                        // Quest 8 matches both Necklace and Ring on delivery, while on touch quest
-                        // 5 takes Necklace.
-                        if (i == 8 && g.gameObject.name.Contains("Necklace"))
+                        // As on touch, quest 5 takes the Necklace and quest 8 the Ring.
+                        if (i == 5 && g.gameObject.name.Contains("Necklace"))
                         {
                             QuestStat.questProgress[i] += 1;
                             // particles

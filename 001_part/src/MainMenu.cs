@@ -76,8 +76,8 @@ public class MainMenu : MonoBehaviour
 
 	void Update()
 	{
-		// Both conditions must hold in the same frame.
-		if (CF2Input.GetKey(KeyCode.Escape) && CF2Input.GetKeyUp(KeyCode.Escape))
+		// Fires in the frame that the back key is released.
+		if (CF2Input.GetKeyUp(KeyCode.Escape))
 			ExitWindow ();
 	}
 

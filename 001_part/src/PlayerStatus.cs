@@ -68,7 +68,7 @@ public class PlayerStatus : MonoBehaviour
             // Tests the displayed fill, which lags the real value, so failure comes slightly after
             // food or water reaches zero. The panel check stops QuestFail firing again on every
             // frame.
-            if ((EatStatusBar.fillAmount <= 0 || DrinkStatusBar.fillAmount <= 0) && !QuestManager.ins.QuestEndPanel.activeSelf)
+            if ((EatStatusBar.fillAmount <= 0 || DrinkStatusBar.fillAmount <= 0) && !QuestManager.ins.FailurePanel.activeSelf)
             {
                 QuestManager.ins.pos = gameObject.transform.position;
                 QuestManager.ins.QuestFail();

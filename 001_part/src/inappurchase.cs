@@ -50,10 +50,8 @@ public class inappurchase : MonoBehaviour {
 					PlayerPrefs.SetInt (playerData[i].playerHats [j].name, 0);
 				}
 			}
-			// The rewarded-ad handler is attached inside this branch, so only on a start where
-			// gameEnd was 1.
-			ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoCompleted;
 		}
+		ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoCompleted;
 
 
 		BuyBtn.SetActive (false);
