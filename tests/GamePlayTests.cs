@@ -104,7 +104,8 @@ public class GamePlayTests : GameTest
     public void StickDeliveredToTheNestBuildsIt()
     {
         Game();
-        Run("fly", "enter Stick", "key P", "wait 1.1", "exit Stick", "enter Nest", "key F", "wait 3");
+        Deliver("Stick");
+        Run("wait 3");
         Assert.False(BaldEagleCharacterScript.ins.Picked);
         Assert.False(Find("Stick").GetComponent<BoxCollider>().enabled);
         Assert.Equal(25f, NestStatus.ins.nestCurrentProgress);
@@ -118,7 +119,7 @@ public class GamePlayTests : GameTest
         PlayerPrefs.SetInt("MateFound", 1);
         Game();
         NestStatus.ins.currentMateHappiness = 20f;
-        Run("fly", "enter Carcass", "key P", "wait 1.1", "exit Carcass", "enter Nest", "key F");
+        Deliver("Carcass");
         Assert.Equal(1, PlayerPrefs.GetInt("FoodCount"));
         Assert.InRange(NestStatus.ins.currentMateHappiness, 29.9f, 30f);
         Assert.Equal(5f, NestStatus.ins.nestCurrentProgress);
@@ -129,7 +130,10 @@ public class GamePlayTests : GameTest
     {
         Game();
         foreach (string item in new[] { "Necklace", "Ring" })
-            Run("fly", "enter " + item, "key P", "wait 1.1", "exit " + item, "enter Nest", "key F", "wait 1.1", "exit Nest");
+        {
+            Deliver(item);
+            Run("wait 1.1", "exit Nest");
+        }
         Assert.Equal(2, Quests().questProgress[5]);
         Assert.Equal(2, Quests().questProgress[8]);
     }
@@ -217,7 +221,8 @@ public class GamePlayTests : GameTest
     {
         PlayerPrefs.SetInt("LevelExp", 40);
         Game();
-        Run("fly", "enter Stick", "key P", "wait 1.1", "exit Stick", "enter Nest", "key F", "wait 1.5");
+        Deliver("Stick");
+        Run("wait 1.5");
         Assert.Equal(1, QuestManager.ins.PlayerLevel);
         Assert.Equal(1, PlayerPrefs.GetInt("currentLevel"));
         Assert.Contains("analytics: Complete Levels Level1", Output.ToString());
@@ -319,7 +324,7 @@ public class GamePlayTests : GameTest
     {
         PlayerPrefs.SetFloat("NestProgress", 80f);
         Game();
-        Run("fly", "enter Stick", "key P", "wait 1.1", "exit Stick", "enter Nest", "key F");
+        Deliver("Stick");
         Assert.Equal(1, PlayerPrefs.GetInt("NestLvl"));
         Assert.Equal(0f, PlayerPrefs.GetFloat("NestProgress"));
         Assert.True(NestStatus.ins.NestCam.activeSelf);

@@ -31,6 +31,12 @@ public abstract class GameTest : IDisposable
         Run("click MainMenu.playDemo", "wait 1.1");
     }
 
+    /// <summary>Flies to the item, picks it up, carries it to the nest and drops it there.</summary>
+    protected void Deliver(string item)
+    {
+        Run("fly", "enter " + item, "key P", "wait 1.1", "exit " + item, "enter Nest", "key F");
+    }
+
     protected void Run(params string[] commands)
     {
         foreach (string command in commands) Host.Run(command);

@@ -136,7 +136,10 @@ public class MainMenuTests : GameTest
         Run("click MainMenu.PlayGame", "click inappurchase.OpenShadesPnl", "click inappurchase.ChooseShades 2", "click inappurchase.checkToBuy");
         Assert.Equal(0, PlayerPrefs.GetInt("Shades2"));
         Assert.True(Shop().watchVideoPanel.activeSelf);
-        Run("click inappurchase.watchVideo");
+        Run("click inappurchase.NowatchVideo");
+        Assert.False(Shop().watchVideoPanel.activeSelf);
+        Assert.True(Shop().BuyBtn.activeSelf);
+        Run("click inappurchase.getCoins", "click inappurchase.watchVideo");
         Assert.Equal(1100, PlayerPrefs.GetInt("Score"));
         Assert.False(Shop().watchVideoPanel.activeSelf);
         Run("click inappurchase.checkToBuy");
