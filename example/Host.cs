@@ -49,6 +49,8 @@ public partial class Host
     {
         string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
+        // A scene loaded at the end of the last frame has run its Starts before input reaches it.
+        Engine.Starts();
         string arg = words.Length > 1 ? words[1] : null, rest = words.Length > 2 ? words[2] : null;
         try
         {
@@ -130,6 +132,9 @@ public partial class Host
     public static string Show()
     {
         StringBuilder s = new StringBuilder("scene " + Engine.sceneName + "\n");
+        s.Append("time scale " + Time.timeScale.ToString(CultureInfo.InvariantCulture) + "\n");
+        QuestStatC quests = (QuestStatC)Object.FindObjectOfType(typeof(QuestStatC));
+        if (quests) s.Append("quests " + string.Join(" ", quests.questSlot.Select(i => i + "=" + quests.questProgress[i])) + "\n");
         foreach (GameObject g in Engine.LiveObjects().Where(g => g.activeInHierarchy))
         {
             s.Append("  " + g.name);

@@ -142,7 +142,7 @@ public class GamePlayTests : GameTest
     public void TouchingQuestItemsRaisesTheirQuestAndRemovesTheMarker()
     {
         Game();
-        Run("enter Fireworks", "enter Herbs", "enter Mother");
+        Run("enter Fireworks", "enter Herbs", "enter Mother", "enter Fireworks");
         Assert.Equal(1, Quests().questProgress[1]);
         Assert.False(Find("Fireworks").activeSelf);
         Assert.Equal(1, Quests().questProgress[9]);
@@ -379,7 +379,10 @@ public class GamePlayTests : GameTest
         GameObject deer = Find("Deer");
         Run("click PlayerSpecialAttack.Activate_Deacivate_Targets");
         Assert.False(deer.GetComponent<EnemyTarget>().Target.activeSelf);
-        Run("fly", "click PlayerSpecialAttack.Activate_Deacivate_Targets");
+        Run("fly", "click PlayerSpecialAttack.Activate_Deacivate_Targets", "wait 6", "click PlayerSpecialAttack.Activate_Deacivate_Targets");
+        Assert.NotNull(Find("Deer(Clone)"));
+        Assert.All(Object.FindObjectsOfType(typeof(EnemyTarget)), t => Assert.False(((EnemyTarget)t).Target.activeSelf));
+        Run("click PlayerSpecialAttack.Activate_Deacivate_Targets");
         Assert.True(deer.GetComponent<EnemyTarget>().Target.activeSelf);
         Run("touch Deer");
         Assert.True(Find("AttackCam").activeSelf);

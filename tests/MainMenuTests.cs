@@ -186,6 +186,9 @@ public class MainMenuTests : GameTest
         Menu();
         Run("click MainMenu.PlayGame", "click inappurchase.GotoHome");
         Assert.Equal("MainMenu", Engine.sceneName);
+        Run("click MainMenu.PlayGame");
+        Assert.True(Find("InApp").activeInHierarchy);
+        Run("click inappurchase.GotoHome");
         Run("click MainMenu.playDemo", "wait 1.1");
         Assert.Equal(1, PlayerPrefs.GetInt("demo"));
         Assert.Equal("Texture0", QuestManager.ins.rend.materials[1].mainTexture.name);

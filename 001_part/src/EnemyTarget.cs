@@ -8,11 +8,11 @@ public class EnemyTarget : MonoBehaviour
     public GameObject Target;
 
     /// <summary>
-    /// Called on every target each time the special attack is switched on or off, so it toggles
-    /// the target's marker.
+    /// Called on every target each time the special attack is switched on or off, before the
+    /// attack flips ActiveAttack: the marker shows while the attack is being switched on.
     /// </summary>
     public void EnableTarget()
     {
-        Target.SetActive(!Target.activeSelf);
+        Target.SetActive(!((PlayerSpecialAttack)FindObjectOfType(typeof(PlayerSpecialAttack))).ActiveAttack);
     }
 }
