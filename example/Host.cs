@@ -128,7 +128,7 @@ public partial class Host
         return null;
     }
 
-    /// <summary>The active objects with their texts, fills and interactable flags, the GUI labels, and the saved values.</summary>
+    /// <summary>The time scale, the slotted quests' progress, the active objects with their texts, fills and interactable flags, the GUI labels, and the saved values.</summary>
     public static string Show()
     {
         StringBuilder s = new StringBuilder("scene " + Engine.sceneName + "\n");
