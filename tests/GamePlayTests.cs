@@ -142,7 +142,7 @@ public class GamePlayTests : GameTest
     public void TouchingQuestItemsRaisesTheirQuestAndRemovesTheMarker()
     {
         Game();
-        Run("enter Fireworks", "enter Herbs", "enter Mother", "enter Fireworks");
+        Run("enter Fireworks", "enter Herbs", "exit Herbs", "enter Herbs", "enter Mother", "enter Fireworks");
         Assert.Equal(1, Quests().questProgress[1]);
         Assert.False(Find("Fireworks").activeSelf);
         Assert.Equal(1, Quests().questProgress[9]);
@@ -243,9 +243,14 @@ public class GamePlayTests : GameTest
         PlayerPrefs.SetInt("LevelExp", 245);
         Game();
         Run("enter Water", "key D", "wait 7");
-        Assert.Equal(5, QuestManager.ins.PlayerLevel);
+        Assert.Equal(4, QuestManager.ins.PlayerLevel);
+        Assert.Equal("5", QuestManager.ins.LevelNo.text);
         Assert.True(QuestManager.ins.QuestEndPanel.activeSelf);
         Assert.Equal("25", QuestManager.ins.GameEndScore.text);
+        Run("exit Water", "enter Water", "key D", "wait 7");
+        Assert.Equal("50", QuestManager.ins.GameEndScore.text);
+        Run("click QuestManager.RetryQuest", "wait 3");
+        Assert.False(QuestManager.ins.FailurePanel.activeSelf);
     }
 
     [Fact]
@@ -323,6 +328,7 @@ public class GamePlayTests : GameTest
     public void NestProgressReachingTheThresholdUpgradesForFree()
     {
         PlayerPrefs.SetFloat("NestProgress", 80f);
+        PlayerPrefs.SetInt("currentLevel", 1);
         Game();
         Deliver("Stick");
         Assert.Equal(1, PlayerPrefs.GetInt("NestLvl"));
@@ -331,12 +337,23 @@ public class GamePlayTests : GameTest
         Run("wait 10.1");
         Assert.False(NestStatus.ins.NestCam.activeSelf);
         Assert.True(QuestManager.ins.mapPnl.activeSelf);
+        // The upgrade's and the stick's gains overlap, and both count in full.
+        Assert.Equal(150, QuestManager.ins.currentScore);
+        Assert.Equal(70f, QuestManager.ins.currentExp);
+        // The last nest has no next one to upgrade to.
+        PlayerPrefs.SetInt("NestLvl", 4);
+        PlayerPrefs.SetFloat("NestProgress", 80f);
+        Run("click QuestManager.RetryQuest", "wait 1.1");
+        Deliver("Stick");
+        Assert.Equal(4, PlayerPrefs.GetInt("NestLvl"));
+        Assert.True(NestStatus.ins.nests[4].Nest.activeSelf);
     }
 
     [Fact]
     public void FoundMateLosesHappinessUntilTheButtonAlertsAtAQuarter()
     {
         PlayerPrefs.SetInt("MateFound", 1);
+        PlayerPrefs.SetInt("FoodCount", 1);
         Game();
         Assert.True(NestStatus.ins.MateStatusBtn.gameObject.activeSelf);
         Assert.Equal(50, NestStatus.ins.MaxMateHappiness);
@@ -347,6 +364,9 @@ public class GamePlayTests : GameTest
         Run("wait 1", "click NestStatus.OpenMateStatus");
         Assert.Equal(happiness, NestStatus.ins.currentMateHappiness);
         Assert.True(NestStatus.ins.MateStatusPnl.activeSelf);
+        // Fed back above a quarter, the next visit stops the alert.
+        Run("click NestStatus.MakeMateHappy false", "click NestStatus.CloseMateStatus", "click NestStatus.OpenNestStatus", "click NestStatus.OpenMateStatus");
+        Assert.False(NestStatus.ins.MateStatusBtn.GetComponent<Animator>().enabled);
         Run("click NestStatus.CloseMateStatus");
         Assert.False(NestStatus.ins.MateStatusPnl.activeSelf);
     }

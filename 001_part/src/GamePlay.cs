@@ -139,21 +139,22 @@ public class GamePlay : MonoBehaviour
                             // increase progress 
                             QuestStat.questProgress[i]++;
                             // destroy prey
-                            other.gameObject.SetActive(false);
                             Destroy(other.gameObject, 5);
                             // miniMap destroy
                             if (other.gameObject.GetComponentInChildren<bl_MiniMapItem>())
                             {
                                 other.gameObject.GetComponentInChildren<bl_MiniMapItem>().DestroyItem(true);
                             }
+                            other.gameObject.SetActive(false);
                             // particles
                             GameObject gi = Instantiate(QuestManager.ins.WinParticles, other.transform.position, Quaternion.identity);
                             Destroy(gi, 3.5f);
                             print("1");
                         }
-                        // Quests 2 to 11 only count the touch and clear the minimap marker here;
-                        // the object stays in the world so it can be carried to the nest.
-                        if (i == 2 && other.gameObject.name.Contains("Flower"))
+                        // Quests 2 to 11 only count the first touch, while the minimap marker is
+                        // still there, and clear the marker here; the object stays in the world so
+                        // it can be carried to the nest.
+                        if (i == 2 && other.gameObject.name.Contains("Flower") && other.gameObject.GetComponentInChildren<bl_MiniMapItem>())
                         {
                             // increase progress 
                             QuestStat.questProgress[i]++;
@@ -168,7 +169,7 @@ public class GamePlay : MonoBehaviour
                             Destroy(wp, 3.5f);
                             print("2");
                         }
-                        if (i == 5 && other.gameObject.name.Contains("Necklace"))
+                        if (i == 5 && other.gameObject.name.Contains("Necklace") && other.gameObject.GetComponentInChildren<bl_MiniMapItem>())
                         {
                             // increase progress 
                             QuestStat.questProgress[i]++;
@@ -183,7 +184,7 @@ public class GamePlay : MonoBehaviour
                             Destroy(wp, 3.5f);
                             print("5");
                         }
-                        if (i == 6 && other.gameObject.name.Contains("NaughtyHare"))
+                        if (i == 6 && other.gameObject.name.Contains("NaughtyHare") && other.gameObject.GetComponentInChildren<bl_MiniMapItem>())
                         {
                             // increase progress 
                             QuestStat.questProgress[i]++;
@@ -198,7 +199,7 @@ public class GamePlay : MonoBehaviour
                             Destroy(wp, 3.5f);
                             print("6");
                         }
-                        if (i == 7 && other.gameObject.name.Contains("Mother"))
+                        if (i == 7 && other.gameObject.name.Contains("Mother") && other.gameObject.GetComponentInChildren<bl_MiniMapItem>())
                         {
                             // increase progress 
                             QuestStat.questProgress[i]++;
@@ -213,7 +214,7 @@ public class GamePlay : MonoBehaviour
                             Destroy(wp, 3.5f);
                             print("7");
                         }
-                        if (i == 8 && other.gameObject.name.Contains("Ring"))
+                        if (i == 8 && other.gameObject.name.Contains("Ring") && other.gameObject.GetComponentInChildren<bl_MiniMapItem>())
                         {
                             // increase progress 
                             QuestStat.questProgress[i]++;
@@ -228,7 +229,7 @@ public class GamePlay : MonoBehaviour
                             Destroy(wp, 3.5f);
                             print("8");
                         }
-                        if (i == 9 && other.gameObject.name.Contains("Herbs"))
+                        if (i == 9 && other.gameObject.name.Contains("Herbs") && other.gameObject.GetComponentInChildren<bl_MiniMapItem>())
                         {
                             // increase progress 
                             QuestStat.questProgress[i]++;
@@ -243,7 +244,7 @@ public class GamePlay : MonoBehaviour
                             Destroy(wp, 3.5f);
                             print("9");
                         }
-                        if (i == 11 && other.gameObject.name.Contains("Antique"))
+                        if (i == 11 && other.gameObject.name.Contains("Antique") && other.gameObject.GetComponentInChildren<bl_MiniMapItem>())
                         {
                             // increase progress 
                             QuestStat.questProgress[i]++;
@@ -304,8 +305,8 @@ public class GamePlay : MonoBehaviour
                 }
 
                 // triger blocks a second E press from restarting the eat while one is still
-                // filling.
-                if (CF2Input.GetKeyDown(KeyCode.E) && !triger)
+                // filling. As the eat button, E needs the ground and a carcass.
+                if (CF2Input.GetKeyDown(KeyCode.E) && !triger && other.gameObject.tag == "Dead" && BaldEagleCharacterScript.ins.isGrounded)
                 {
                     triger = true;
                     ActionBar.gameObject.SetActive(true);
@@ -323,7 +324,7 @@ public class GamePlay : MonoBehaviour
                 if (Action)
                 {
                     // Fills at 0.2 per second, so reaching 0.9 takes about 4.5 s of staying in the
-                    // trigger. Leaving early stops the fill, and the partial value remains.
+                    // trigger. Leaving early cancels it (OnTriggerExit).
                     ActionBar.fillAmount += 0.2f * Time.deltaTime;
                     if (ActionBar.fillAmount > 0.9f)
                     {
@@ -561,12 +562,15 @@ public class GamePlay : MonoBehaviour
             EatCam.transform.localRotation = eatCamInitialPos.localRotation;
             // wait to revert cam position
             StartCoroutine(waitForCam());
+            Action = false; triger = false; ActionBar.fillAmount = 0;
         }
 
         if (other.gameObject.tag == "Drink")
         {
             drinkBtn.SetActive(false);
             ActionBar.gameObject.SetActive(false);
+            if (Action) questManager.GameBtns.SetActive(true);
+            Action = false; triger = false; ActionBar.fillAmount = 0;
         }
 
         if (other.gameObject.tag == "DropPoint")

@@ -239,10 +239,10 @@ public class NestStatus : MonoBehaviour {
 	public  void addProgress(int x){
 		nestCurrentProgress += x;
 		// Progress is saved before the threshold check. An upgrade then resets it to 0 and drops
-		// any overflow: needing 100 with 90 + 30 gives 0, not 20.
+		// any overflow: needing 100 with 90 + 30 gives 0, not 20. The last nest has no next one.
 		PlayerPrefs.SetFloat ("NestProgress",nestCurrentProgress);
         StartCoroutine(PopUpController(UpdateParticles, 1.5f));
-		if(nestCurrentProgress >= nests[nestLevel].PointsNeededForNext){
+		if(nestLevel < nests.Length - 1 && nestCurrentProgress >= nests[nestLevel].PointsNeededForNext){
 			UpgradeNest (false);
 		}
 	}
@@ -306,8 +306,9 @@ public class NestStatus : MonoBehaviour {
 
 		this.RemainingFoodItems.text = GamePlay.Ins.FoodCount.ToString();
 		this.MateStatusBtn.gameObject.SetActive (false);
-		// Clearing trigger2 resumes the drain in Update, but only once happiness is back above a
-		// quarter.
+		// Update stops refreshing the meter while trigger2 is set, so it is refreshed here. Clearing
+		// trigger2 resumes the drain in Update, but only once happiness is back above a quarter.
+		MateHappinessMeter.fillAmount = currentMateHappiness / MaxMateHappiness;
 		if(MateHappinessMeter.fillAmount > 0.25f && trigger2){
 			trigger2=false;
 			this.MateStatusBtn.GetComponent<Animator>().enabled=false;

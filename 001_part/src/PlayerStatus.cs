@@ -59,11 +59,11 @@ public class PlayerStatus : MonoBehaviour
         {
             if (BaldEagleCharacterScript.ins.isFlying && currentStamina > 0)
             {
-                currentStamina -= 0.15f * Time.fixedDeltaTime;
+                currentStamina -= 0.15f * Time.deltaTime;
             }
             else if (currentStamina <= Stamina)
             {
-                currentStamina += 0.25f * Time.fixedDeltaTime;
+                currentStamina += 0.25f * Time.deltaTime;
             }
             // Tests the displayed fill, which lags the real value, so failure comes slightly after
             // food or water reaches zero. The panel check stops QuestFail firing again on every
@@ -75,13 +75,13 @@ public class PlayerStatus : MonoBehaviour
             }
             else
             {
-                CurrentEatStatus -= 0.12f * Time.fixedDeltaTime;
-                CurrentDrinkStatus -= 0.07f * Time.fixedDeltaTime;
+                CurrentEatStatus -= 0.12f * Time.deltaTime;
+                CurrentDrinkStatus -= 0.07f * Time.deltaTime;
             }
-            // The bar moves 2.5 × fixedDeltaTime of the gap per frame; at 0.02 that is 5%.
-            StaminaBar.fillAmount = Mathf.Lerp(StaminaBar.fillAmount, currentStamina / Stamina, 2.5f * Time.fixedDeltaTime);
-            EatStatusBar.fillAmount = Mathf.Lerp(EatStatusBar.fillAmount, CurrentEatStatus / EatStatus, 2.5f * Time.fixedDeltaTime);
-            DrinkStatusBar.fillAmount = Mathf.Lerp(DrinkStatusBar.fillAmount, CurrentDrinkStatus / DrinkStatus, 2.5f * Time.fixedDeltaTime);
+            // The bar moves 2.5 × deltaTime of the gap per frame; at 0.02 that is 5%.
+            StaminaBar.fillAmount = Mathf.Lerp(StaminaBar.fillAmount, currentStamina / Stamina, 2.5f * Time.deltaTime);
+            EatStatusBar.fillAmount = Mathf.Lerp(EatStatusBar.fillAmount, CurrentEatStatus / EatStatus, 2.5f * Time.deltaTime);
+            DrinkStatusBar.fillAmount = Mathf.Lerp(DrinkStatusBar.fillAmount, CurrentDrinkStatus / DrinkStatus, 2.5f * Time.deltaTime);
         }
         // Keeps the score label current while the in-app canvas is open, for example after an ad
         // reward.

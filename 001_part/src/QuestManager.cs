@@ -181,14 +181,13 @@ public class QuestManager : MonoBehaviour
     public IEnumerator UpdateExperience(int exp, int score)
     {
         int finalScore = currentScore + score;
-        float finalExp = currentExp + exp;
         // The score count runs in its own coroutine, alongside the experience count below.
         if (score > 0)
             StartCoroutine(AnimateScore(score));
         if (exp > 0) { ExpPopUp.SetActive(true); ExpPopUp.GetComponent<Text>().text = exp.ToString(); yield return new WaitForSeconds(1f); ExpPopUp.SetActive(false); }
-        // Adds one point per step and stops at the current level's cap, so the check below sees
-        // the cap reached.
-        while (currentExp < finalExp)
+        // Adds this gain one point per step, so gains that overlap all count, and stops at the
+        // current level's cap, so the check below sees the cap reached.
+        for (int gained = 0; gained < exp; gained++)
         {
             currentExp++;
             PlayerStatus.ins.currentExpText.text = currentExp.ToString() + "/" + Levels[PlayerLevel].ExperienceToGain.ToString();
@@ -204,7 +203,8 @@ public class QuestManager : MonoBehaviour
         {
 
             // PlayerLevel is raised before the bounds check, so it already indexes the next level.
-            // With 5 levels, filling the cap of index 4 gives 5 and ends the quest.
+            // With 5 levels, filling the cap of index 4 gives 5 and ends the quest, which then stays
+            // on the last level.
             PlayerLevel++;
             PlayerPrefs.SetInt("Score", currentScore);
             // Switches to the eating camera from whichever camera is active during the level-up
@@ -249,6 +249,7 @@ public class QuestManager : MonoBehaviour
             }
             else
             {
+                PlayerLevel = Levels.Length - 1;
                 GameBtns.SetActive(false);
                 LevelUpPrefab.SetActive(true);
                 yield return new WaitForSeconds(2.5f);
@@ -265,10 +266,10 @@ public class QuestManager : MonoBehaviour
     IEnumerator AnimateScore(int score)
     {
 
-        int finalScore = currentScore + score;
         CoinsPopUp.SetActive(true); CoinsPopUp.GetComponent<Text>().text = score.ToString(); yield return new WaitForSeconds(1f); CoinsPopUp.SetActive(false);
-        // Each point takes about one frame, so a gain of 50 counts up over roughly 50 frames.
-        while (currentScore < finalScore)
+        // Each point takes about one frame, so a gain of 50 counts up over roughly 50 frames. It
+        // counts this gain alone, so gains that overlap all add up.
+        for (int added = 0; added < score; added++)
         {
             currentScore++;
             CurrentScoreText.text = currentScore.ToString();
