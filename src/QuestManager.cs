@@ -180,7 +180,6 @@ public class QuestManager : MonoBehaviour
     }
     public IEnumerator UpdateExperience(int exp, int score)
     {
-        int finalScore = currentScore + score;
         // The score count runs in its own coroutine, alongside the experience count below.
         if (score > 0)
             StartCoroutine(AnimateScore(score));

@@ -19,14 +19,12 @@ public class inappurchase : MonoBehaviour {
 	public static int count = 0;
 	int itemType = 1;
 	private int scorecount;
-	private bool temp;
 	public static int set;
 	public GameObject watchVideoPanel;
 	public playerSetting[] playerData = new playerSetting[3];
 
 	void Start() 
 	{
-		temp = false;
 		playbtn.SetActive (true);
 		// After a game has ended, the score, the selections and the owned flags of every rider are
 		// reset to zero before the view is built.

@@ -29,7 +29,6 @@ public class loading : MonoBehaviour {
 	void showTips()
 	{
 		// Tips must not be empty. The integer Random.Range excludes its upper bound.
-		int temp = Random.Range (0, Tips.Length);
-		tipsTextField.text = Tips [temp];
+		tipsTextField.text = Tips [Random.Range (0, Tips.Length)];
 	}
 }
