@@ -33,8 +33,8 @@ public class NestStatus : MonoBehaviour {
     public Image NestHealthBar;
     public Image NestHealthBarOnBtn;
 	public Text NestRepairPrice;
-	bool trigger;
-	bool trigger2;
+	bool nestAlert;
+	bool mateAlert;
 	public static NestStatus ins;
     [Separator]
     public GameObject QuestGiverMate;
@@ -96,22 +96,22 @@ public class NestStatus : MonoBehaviour {
             nestCurrentHealth -= 0.007f * Time.deltaTime;
             NestHealthBarOnBtn.fillAmount = nestCurrentHealth / nests[nestLevel].Health;
         }else
-            if (!trigger)
+            if (!nestAlert)
             {
-                trigger = true;
+                nestAlert = true;
                 NestHealthBarOnBtn.transform.parent.GetComponent<Animator>().enabled = true;
             }
             // This if has no else attached, so it and the checks after it run every frame.
-            if (PlayerPrefs.GetInt("MateFound") > 0 && !trigger2)
+            if (PlayerPrefs.GetInt("MateFound") > 0 && !mateAlert)
             {
                 currentMateHappiness -= 0.006f * Time.deltaTime;
                 MateHappinessMeter.fillAmount = currentMateHappiness / MaxMateHappiness;
                 QuestManager.ins.Mate.GetComponent<Animator>().SetFloat("Health", MateHappinessMeter.fillAmount);
                 // At a quarter full, draining stops and the button starts animating. Only
-                // OpenMateStatus clears trigger2.
+                // OpenMateStatus clears mateAlert.
                 if (MateHappinessMeter.fillAmount <= 0.25f)
                 {
-                    trigger2 = true;
+                    mateAlert = true;
                     this.MateStatusBtn.GetComponent<Animator>().enabled = true;
                 }
             }
@@ -198,7 +198,7 @@ public class NestStatus : MonoBehaviour {
 				if(nestCurrentHealth>nests[nestLevel].Health){
 					nestCurrentHealth = nests[nestLevel].Health;
 				}
-				trigger = false;
+				nestAlert = false;
 				NestHealthBarOnBtn.transform.parent.GetComponent<Animator>().enabled = false;
 				NestHealthBar.fillAmount = nestCurrentHealth/nests[nestLevel].Health;
 				if(NestHealthBar.fillAmount>=1){
@@ -306,11 +306,11 @@ public class NestStatus : MonoBehaviour {
 
 		this.RemainingFoodItems.text = GamePlay.Ins.FoodCount.ToString();
 		this.MateStatusBtn.gameObject.SetActive (false);
-		// Update stops refreshing the meter while trigger2 is set, so it is refreshed here. Clearing
-		// trigger2 resumes the drain in Update, but only once happiness is back above a quarter.
+		// Update stops refreshing the meter while mateAlert is set, so it is refreshed here. Clearing
+		// mateAlert resumes the drain in Update, but only once happiness is back above a quarter.
 		MateHappinessMeter.fillAmount = currentMateHappiness / MaxMateHappiness;
-		if(MateHappinessMeter.fillAmount > 0.25f && trigger2){
-			trigger2=false;
+		if(MateHappinessMeter.fillAmount > 0.25f && mateAlert){
+			mateAlert=false;
 			this.MateStatusBtn.GetComponent<Animator>().enabled=false;
 		}
 	}

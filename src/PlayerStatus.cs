@@ -224,14 +224,14 @@ public class PlayerStatus : MonoBehaviour
 		priceBox.text = newPrice.ToString ();
 		return newPrice;
 	}
-	void setStatus(bool c = false)
+	void setStatus(bool keepCurrent = false)
 	{
 		GetComponent<PlayerHealth>().startingHealth = PlayerPrefs.GetInt("HP");
 		Stamina = PlayerPrefs.GetInt("MP");
 		EatStatus = PlayerPrefs.GetInt("EatStat");
 		DrinkStatus =   PlayerPrefs.GetInt("DrinkStat");
 		// A full reset refills every current value to its maximum and redraws the price ladder.
-		if (!c) {
+		if (!keepCurrent) {
 			GetComponent<PlayerHealth> ().currentHealth = GetComponent<PlayerHealth> ().startingHealth;
 			currentStamina = Stamina;
 			CurrentDrinkStatus = DrinkStatus;
